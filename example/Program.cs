@@ -1,5 +1,4 @@
-// Host in place of Unity and its scene files: builds each scene's objects, runs the frames and
-// takes typed commands.
+// Host in place of Unity and its scene files: builds the scenes, runs the frames, reads commands.
 using System;
 using System.Linq;
 using System.Reflection;
@@ -96,7 +95,7 @@ public static class Program
     static void Set(object script, string field, object value) =>
         script.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(script, value);
 
-    // Moves the player by its velocity and sends OnTriggerEnter2D to both sides of an active trigger within reach.
+    // Moves the player and sends OnTriggerEnter2D to both sides of an active trigger within reach.
     static void Physics()
     {
         if (scene != "GameScenes")
