@@ -9,7 +9,7 @@ public class IhenControler : MonoBehaviour
     private GameObject exitNumber;
     private SpriteRenderer num_SpriteRenderer;
     public GameObject[] stage;  // 変化させたいステージ要素を登録する
-    public static int num0 = 1, exit = 0;
+    public static int normal = 1, exit = 0;
     public AntenController targetTransparency;
 
     private void Start()
@@ -33,14 +33,14 @@ public class IhenControler : MonoBehaviour
     {
         Delet();
 
-        // While the counter is zero no oddity is rolled and num0 keeps its previous value.
+        // While the counter is zero no oddity is rolled and normal keeps its previous value.
         if (exit != 0)
         {
             // Random.Range with ints excludes the upper bound: 0 means an oddity, 1 means a normal
             // corridor.
-            num0 = Random.Range(0, 2);
+            normal = Random.Range(0, 2);
 
-            if (num0 == 0)
+            if (normal == 0)
             {
                 // Picks 1 to 5 inclusive, one case per oddity.
                 switch (Random.Range(1, 6))
@@ -83,7 +83,7 @@ public class IhenControler : MonoBehaviour
 
             // Reached through this object's exit, which counts as correct only when an oddity was
             // present.
-            if (num0 == 0)
+            if (normal == 0)
             {
                 // The counter caps at 8, the last index of exitNum, which must therefore hold nine
                 // sprites.
@@ -110,7 +110,7 @@ public class IhenControler : MonoBehaviour
         if (exit == 0)
         {
             Delet();
-            num0 = 1;
+            normal = 1;
         }
 
     }

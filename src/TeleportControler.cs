@@ -29,7 +29,7 @@ public class TeleportControler : MonoBehaviour
         StartCoroutine(FadeOut(2f));
 
         // This exit is the correct one only when no oddity was rolled.
-        if (IhenControler.num0 == 1)
+        if (IhenControler.normal == 1)
         {
             if (IhenControler.exit < 8)
             {
@@ -46,7 +46,7 @@ public class TeleportControler : MonoBehaviour
     {
         // After eight correct exits on a normal corridor this exit disappears, leaving the goal
         // reachable.
-        if (IhenControler.exit == 8 && IhenControler.num0 == 1)
+        if (IhenControler.exit == 8 && IhenControler.normal == 1)
         {
             gameObject.SetActive(false);
         }

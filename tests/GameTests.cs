@@ -7,10 +7,10 @@ using Xunit;
 
 public class GameTests
 {
-    static string Play(int exit, int num0, string command)
+    static string Play(int exit, int normal, string command)
     {
         IhenControler.exit = exit;
-        IhenControler.num0 = num0;
+        IhenControler.normal = normal;
         return Program.Command(command);
     }
 
